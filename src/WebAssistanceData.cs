@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-using Encryptions;
 
 
 

@@ -1,0 +1,6 @@
+namespace WebHandler
+{
+    public class ActionResult
+    {
+    }
+}
