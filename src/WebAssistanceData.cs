@@ -536,6 +536,9 @@ namespace WebHandler
 															 eActionResult.LoginFailed, Defs.LoginFailed
 															 },
 														 {
+															 eActionResult.LocknameOrLognoNotFound, Defs.LocknameOrLognoNotFound
+															 },
+														 {
 															 eActionResult.OutOfLocationArea, Defs.OutOfLocationArea
 															 },
 														 {

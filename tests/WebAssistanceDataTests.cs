@@ -11,10 +11,12 @@ namespace WebHandler.Tests
         [Fact]
         public void FailedEventMessageByResultComesFromBothTables()
         {
-            Assert.Equal(Defs.LoginFailed, WebAssistanceData.GetFailedEventMessage(WebAssistanceData.eActionResult.LoginFailed, WebAssistanceData.DictionaryType.Servicecode));
-            Assert.Equal(Defs.LoginFailed, WebAssistanceData.GetFailedEventMessage(WebAssistanceData.eActionResult.LoginFailed, WebAssistanceData.DictionaryType.SmsServiceCode));
-            Assert.Equal("", WebAssistanceData.GetFailedEventMessage(WebAssistanceData.eActionResult.None, WebAssistanceData.DictionaryType.Servicecode));
-            Assert.Equal("", WebAssistanceData.GetFailedEventMessage(WebAssistanceData.eActionResult.None, WebAssistanceData.DictionaryType.SmsServiceCode));
+            foreach (WebAssistanceData.eActionResult result in Enum.GetValues(typeof(WebAssistanceData.eActionResult)))
+            {
+                string expected = result == WebAssistanceData.eActionResult.None ? "" : (string)typeof(Defs).GetField(result.ToString()).GetValue(null);
+                Assert.Equal(expected, WebAssistanceData.GetFailedEventMessage(result, WebAssistanceData.DictionaryType.Servicecode));
+                Assert.Equal(expected, WebAssistanceData.GetFailedEventMessage(result, WebAssistanceData.DictionaryType.SmsServiceCode));
+            }
         }
 
         [Fact]
