@@ -553,9 +553,7 @@ namespace WebHandler
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ActionResult SendRequest(WebAssistanceData.LoginData data)
         {
-            ActionResult result = new ActionResult();
-
-            return result;
+            return new ActionResult();
         }
 
         
@@ -636,12 +634,11 @@ namespace WebHandler
             // zero rather than rounding. Example: 2 Jan 2013 01:59 gives 25.98 hours, returned as
             // 25. A date before minDateTime gives a negative count, truncated toward zero, so a
             // time 30 minutes earlier returns 0, the same as minDateTime.
-            TimeSpan timeSpan = dateValue - minDateTime;
             // Casting TotalHours to int only holds about 245,000 years of hours, which covers
             // every DateTime value, so the cast does not overflow for a real date. A round trip
             // through ConvertHoursToDateTime gives back the input only when it falls on a whole
             // hour.
-            return (int)timeSpan.TotalHours;
+            return (int)(dateValue - minDateTime).TotalHours;
         }
     }
 }
